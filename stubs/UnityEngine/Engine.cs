@@ -226,7 +226,7 @@ namespace UnityEngine
             while ((fresh = Behaviours().Where(b => !b.started).ToArray()).Length > 0)
             {
                 foreach (MonoBehaviour b in fresh.Where(b => !b.awoken)) { b.awoken = true; Call(b, "Awake", null); }
-                foreach (MonoBehaviour b in fresh.Where(b => !b.started)) { b.started = true; Call(b, "Start", null); }
+                foreach (MonoBehaviour b in fresh) { b.started = true; Call(b, "Start", null); }
             }
             foreach (MonoBehaviour b in Behaviours().ToArray())
                 if (!b.gameObject.destroyed && b.enabled) Call(b, "Update", null);
