@@ -71,10 +71,6 @@ public class ScoreBoard : MonoBehaviour
         {
             PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID"); // Google Play Service konsolundan alınan leaderboard değeri
         }
-
-        Social.ShowLeaderboardUI(); // Yine en önemlisi Leaderboardu Göstertiyor.
-
-        ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
     }
 
 //============================================

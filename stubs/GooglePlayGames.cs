@@ -19,7 +19,6 @@ namespace UnityEngine.SocialPlatforms
     {
         ILocalUser localUser { get; }
         void ReportScore(long score, string board, Action<bool> callback);
-        void ShowLeaderboardUI();
     }
 }
 
@@ -32,7 +31,6 @@ namespace UnityEngine
         public static ISocialPlatform Active;
         public static ILocalUser localUser => Active.localUser;
         public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
-        public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
     }
 }
 
@@ -82,11 +80,6 @@ namespace GooglePlayGames
         {
             if (!boards.TryGetValue(board, out long best) || score > best) boards[board] = score;
             callback(true);
-        }
-
-        public void ShowLeaderboardUI()
-        {
-            foreach (string board in boards.Keys) ShowLeaderboardUI(board);
         }
 
         public void ShowLeaderboardUI(string board)

@@ -132,10 +132,13 @@ public class StoreAndMenu : Play
     public void The_leaderboard_shows_only_when_signed_in()
     {
         Load(0);
-        Assert.Contains("leaderboard YOUR_LEADERBOARD_ID", Log(Scenes.ScoreBoard.OnShowLeaderBoard));
+        ScoreBoard.PostHighScore();
+        string shown = Log(Scenes.ScoreBoard.OnShowLeaderBoard);
+        Assert.Contains("leaderboard YOUR_LEADERBOARD_ID", shown);
+        Assert.Single(shown.Split('\n'), line => line.Contains("leaderboard"));
         GameValues.islogin = 1;
         Load(0);
-        Assert.DoesNotContain("leaderboard YOUR", Log(Scenes.ScoreBoard.OnShowLeaderBoard));
+        Assert.DoesNotContain("leaderboard", Log(Scenes.ScoreBoard.OnShowLeaderBoard));
     }
 
     [Fact]
