@@ -132,7 +132,6 @@ public class StoreAndMenu : Play
     public void The_leaderboard_shows_only_when_signed_in()
     {
         Load(0);
-        ScoreBoard.PostHighScore();
         string shown = Log(Scenes.ScoreBoard.OnShowLeaderBoard);
         Assert.Contains("leaderboard YOUR_LEADERBOARD_ID", shown);
         Assert.Single(shown.Split('\n'), line => line.Contains("leaderboard"));
