@@ -15,10 +15,6 @@ public class ScoreBoard : MonoBehaviour
     }
 
 
-    static System.Action<bool> nn;
-    static System.Action<bool> no;
-    static System.Action<bool> np;
-
     //============================================
     void Awake()
     {
