@@ -7,11 +7,11 @@ public class PlatformCreator : MonoBehaviour
     public static bool isCreatePlatform = false;
     public GameObject[] Platforms; // 5 ADET PLATFORM
     public GameObject[] FinishPlatform; // 5 ADET SON PLATFORM
-    private int PlatformsCount; // SEÇİLEN PLATFORM TİPİ
+    private int PlatformType; // SEÇİLEN PLATFORM TİPİ
     private float PlatRot; // PLATFORM DÖNME DERECESİ BURADA SABİTLEDİM
     private int platformcreatecount=25; 
-    private int platCount;    // RANGE FOR DEĞİŞKENLERİ
-    private int a;            // RANGE FOR DEĞİŞKENLERİ
+    private int platRandom;   // RANGE FOR DEĞİŞKENLERİ
+    private int platRotLimit; // RANGE FOR DEĞİŞKENLERİ
 
     public Material ColoredMat; //RENK DEĞİŞME ALANI
     public Material FunnelColoredMat; // RENK DEĞİŞME ALANI
@@ -46,8 +46,8 @@ public class PlatformCreator : MonoBehaviour
         // 15 - 30 SANIYE ARASI RASTGELE GEÇEN SÜRE SONRA PLATFORM DÖNMESİ TERSİNE GİDEBİLİR SAAT İBRESİ VE TERSİ DÖNEBİLİR
         RotateTime = Random.Range(15, 30);
         // PLATFORMUN 5 FARKLI TİPİ OLDUĞUNDAN GEÇİRÇEM 
-        PlatformsCount = Random.Range(0, Platforms.Length);
-        if (PlatformsCount == 3)
+        PlatformType = Random.Range(0, Platforms.Length);
+        if (PlatformType == 3)
         {
             transform.position = new Vector3(0, 5, 2);
         }
@@ -61,23 +61,23 @@ public class PlatformCreator : MonoBehaviour
         
         if (GameValues.Level >=0 && GameValues.Level <= 25)
         {
-            a = 98;
+            platRotLimit = 98;
         }
         else if (GameValues.Level > 25 && GameValues.Level <= 50)
         {
-            a = 97;
+            platRotLimit = 97;
         }
         else if (GameValues.Level > 50 && GameValues.Level <= 75)
         {
-            a = 96;
+            platRotLimit = 96;
         }
         else if (GameValues.Level > 75 && GameValues.Level <= 100)
         {
-            a = 95;
+            platRotLimit = 95;
         }
         else if (GameValues.Level > 100)
         {
-            a = 94;
+            platRotLimit = 94;
         }
         Platformcount = 200 + GameValues.Level; // LEVEL ARTTIKÇA PLATFORM SAYISI ARTAR
         if (Platformcount > 300) // EN FAZLA 300 ADET
@@ -130,21 +130,21 @@ public class PlatformCreator : MonoBehaviour
             isCreatePlatform = false;
         }
     }
-    // 1-100 ARASI RASTGELE DEĞER ÜRETİR; a VE ALTI İSE PLATFORM 5 DERECE,
+    // 1-100 ARASI RASTGELE DEĞER ÜRETİR; platRotLimit VE ALTI İSE PLATFORM 5 DERECE,
     // ÜSTÜ İSE 185 DERECE DÖNEREK EKLENİR
     void PlatformCreate ()
     {
-        platCount = Random.Range (1, 100);
-        if (platCount >= 1 && platCount <= a)
+        platRandom = Random.Range (1, 100);
+        if (platRandom >= 1 && platRandom <= platRotLimit)
         {
             PlatRot += 5;
         }
-        if (platCount > a)
+        if (platRandom > platRotLimit)
         {
             PlatRot += 185;
         }
-        GameObject g = Instantiate(Platforms[PlatformsCount],
-          new Vector3(Platforms[PlatformsCount].transform.position.x, Platformhight + 5,
+        GameObject g = Instantiate(Platforms[PlatformType],
+          new Vector3(Platforms[PlatformType].transform.position.x, Platformhight + 5,
           transform.position.z),
           Quaternion.Euler(0, transform.rotation.eulerAngles.y + PlatRot, 0));
         g.transform.parent = gameObject.transform;
@@ -154,8 +154,8 @@ public class PlatformCreator : MonoBehaviour
     }
     void CreateFinishPlatform() // SON PLATFORM
     {
-        GameObject g = Instantiate(FinishPlatform[PlatformsCount], 
-            new Vector3(FinishPlatform[PlatformsCount].transform.position.x, Platformhight + 5,
+        GameObject g = Instantiate(FinishPlatform[PlatformType], 
+            new Vector3(FinishPlatform[PlatformType].transform.position.x, Platformhight + 5,
             transform.position.z),
                 Quaternion.Euler(0, transform.rotation.eulerAngles.y+ PlatRot, 0));
         g.transform.parent = gameObject.transform;
